@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using LanviVo;
 using Xunit;
 
@@ -21,6 +20,25 @@ namespace LanviVo.Tests
             Assert.Equal(2, lines.Length);
             Assert.Matches(@"^\d\d-\d\d-\d{4} \d\d:\d\d:\d\d\.\d{3} \| " + sMessage + "$", lines[0]);
             Assert.Matches(@"^\d\d-\d\d-\d{4} \d\d:\d\d:\d\d\.\d{3} \| \[ERROR\] " + sMessage + "$", lines[1]);
+        }
+
+        [Fact]
+        public void GetMachineCurrentLocationReadsTheLocalesTerritory()
+        {
+            string sOld = Environment.GetEnvironmentVariable("LC_ALL");
+            try
+            {
+                Environment.SetEnvironmentVariable("LC_ALL", "en_GB.UTF-8");
+                Assert.Equal("GB", RegionAndLanguageHelper.GetMachineCurrentLocation());
+                Environment.SetEnvironmentVariable("LC_ALL", "es_419.UTF-8");
+                Assert.Equal("RU", RegionAndLanguageHelper.GetMachineCurrentLocation());
+                Environment.SetEnvironmentVariable("LC_ALL", "C");
+                Assert.Equal("US", RegionAndLanguageHelper.GetMachineCurrentLocation());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LC_ALL", sOld);
+            }
         }
     }
 }
