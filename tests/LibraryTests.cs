@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Text;
 using LanviVo;
 using Xunit;
 
@@ -39,6 +41,24 @@ namespace LanviVo.Tests
             {
                 Environment.SetEnvironmentVariable("LC_ALL", sOld);
             }
+        }
+
+        [Fact]
+        public void ManifestTextFillsEveryFieldOfInstallObj()
+        {
+            string sJson = "{\"Root\":{\"UpdateStatus\":true,\"Date\":\"2026-12-01\",\"Title\":\"Update\",\"Module\":{\"URL\":\"http://localhost/m.zip\",\"Version\":\"1.2.0\",\"CheckSum\":\"abc123\"}}}";
+            InstallObj install;
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(sJson)))
+            {
+                install = (InstallObj)new DataContractJsonSerializer(typeof(InstallObj)).ReadObject(stream);
+            }
+
+            Assert.True(install.Root.UpdateStatus);
+            Assert.Equal("2026-12-01", install.Root.Date);
+            Assert.Equal("Update", install.Root.Title);
+            Assert.Equal("http://localhost/m.zip", install.Root.Module.URL);
+            Assert.Equal("1.2.0", install.Root.Module.Version);
+            Assert.Equal("abc123", install.Root.Module.CheckSum);
         }
     }
 }
