@@ -10,21 +10,21 @@ namespace LanviVo
 
         public static void LibLogWriter(string sMessage, bool bFailed = false)
         {
-            if (!File.Exists(sLibLogPath))
-            {
-                Directory.CreateDirectory(String.Format(@"{0}\Log\", AppDomain.CurrentDomain.BaseDirectory));
-                using (File.Create(sLibLogPath)) { }
-            }
             lock (Liblocker)
             {
+                if (!File.Exists(sLibLogPath))
+                {
+                    Directory.CreateDirectory(String.Format(@"{0}\Log\", AppDomain.CurrentDomain.BaseDirectory));
+                    using (File.Create(sLibLogPath)) { }
+                }
                 TextWriter tw = TextWriter.Synchronized(File.AppendText(sLibLogPath));
                 if (bFailed == true)
                 {
-                    tw.WriteLine(string.Format("{0} | [ERROR] {1}", DateTime.Now.ToString("MM-dd-yyyy hh:mm:ss.fff"), sMessage));
+                    tw.WriteLine(string.Format("{0} | [ERROR] {1}", DateTime.Now.ToString("MM-dd-yyyy HH:mm:ss.fff"), sMessage));
                 }
                 else
                 {
-                    tw.WriteLine(string.Format("{0} | {1}", DateTime.Now.ToString("MM-dd-yyyy hh:mm:ss.fff"), sMessage));
+                    tw.WriteLine(string.Format("{0} | {1}", DateTime.Now.ToString("MM-dd-yyyy HH:mm:ss.fff"), sMessage));
                 }
                 tw.Flush();
                 tw.Dispose();

@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
-using LanviVo;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace LanviVo.Tests
@@ -14,14 +16,23 @@ namespace LanviVo.Tests
         public void LibLogWriterAppendsPlainAndErrorLinesToTheDaysFile()
         {
             string sMessage = Guid.NewGuid().ToString();
+            DateTime before = DateTime.Now;
             Log.LibLogWriter(sMessage);
             Log.LibLogWriter(sMessage, true);
+            DateTime after = DateTime.Now;
 
             string sPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "Application_" + DateTime.Now.ToString("MM_dd_yyyy") + ".log");
             string[] lines = File.ReadAllLines(sPath).Where(l => l.EndsWith(sMessage)).ToArray();
             Assert.Equal(2, lines.Length);
             Assert.Matches(@"^\d\d-\d\d-\d{4} \d\d:\d\d:\d\d\.\d{3} \| " + sMessage + "$", lines[0]);
             Assert.Matches(@"^\d\d-\d\d-\d{4} \d\d:\d\d:\d\d\.\d{3} \| \[ERROR\] " + sMessage + "$", lines[1]);
+            Assert.InRange(DateTime.ParseExact(lines[0].Substring(0, 23), "MM-dd-yyyy HH:mm:ss.fff", CultureInfo.InvariantCulture), before.AddSeconds(-1), after);
+
+            // Threads that log at once while the day's file doesn't exist yet keep all their lines.
+            File.Delete(sPath);
+            var barrier = new Barrier(8);
+            Task.WaitAll(Enumerable.Range(0, 8).Select(i => Task.Factory.StartNew(() => { barrier.SignalAndWait(); Log.LibLogWriter(sMessage); }, TaskCreationOptions.LongRunning)).ToArray());
+            Assert.Equal(8, File.ReadAllLines(sPath).Count(l => l.EndsWith(sMessage)));
         }
 
         [Fact]
