@@ -41,10 +41,13 @@ namespace LanviVo
                 In_Window.WindowStartupLocation = WindowStartupLocation.Manual;
                 if ((In_Left == 0) && (In_Top == 0))
                 {
-                    if (!double.IsNaN(In_Window.ActualWidth) && !double.IsNaN(In_Window.ActualHeight))
+                    // Before the window is rendered its actual size is 0: use the size set on it.
+                    double Out_Width = In_Window.ActualWidth > 0 ? In_Window.ActualWidth : In_Window.Width;
+                    double Out_Height = In_Window.ActualHeight > 0 ? In_Window.ActualHeight : In_Window.Height;
+                    if (!double.IsNaN(Out_Width) && !double.IsNaN(Out_Height))
                     {
-                        In_Window.Left = (SystemParameters.WorkArea.Width - In_Window.ActualWidth) / 2;
-                        In_Window.Top = (SystemParameters.WorkArea.Height - In_Window.ActualHeight) / 2;
+                        In_Window.Left = SystemParameters.WorkArea.Left + (SystemParameters.WorkArea.Width - Out_Width) / 2;
+                        In_Window.Top = SystemParameters.WorkArea.Top + (SystemParameters.WorkArea.Height - Out_Height) / 2;
                     }
                 }
                 else
