@@ -1,5 +1,3 @@
-using System;
-
 namespace LanviVo
 {
     public class InstallObj

@@ -28,7 +28,6 @@ namespace LanviVo
                 }
                 tw.Flush();
                 tw.Dispose();
-                tw.Close();
             }
         }
 
